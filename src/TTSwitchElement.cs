@@ -1,0 +1,53 @@
+using UnityEngine;
+
+/// <summary>
+/// TT switch.
+/// </summary>
+public class TTSwitchElement : TTStopableCharacterBehaviour {
+    public TTSwitchResponseElement[] responseElements;
+    public bool switchOffOnTime;
+    public int timeToWait;
+
+    protected bool activated;
+
+    private float timeToWaitSecs;
+
+    void Awake () {
+        // timeToWait is in seconds and converted to frames at 60 per second.
+        timeToWaitSecs = timeToWait * 60;
+    }
+
+    /// <summary>
+    /// Reimplementation for CharacterUpdate
+    /// </summary>
+    public override void CharacterUpdate () {
+        if (switchOffOnTime && activated) {
+            // Responses are told to switch off when 120 frames remain; the switch itself resets
+            // when the count hits zero.
+            if (timeToWaitSecs-- == 0) {
+                timeToWaitSecs = timeToWait * 60;
+                activated = false;
+            } else if (timeToWaitSecs == 120) {
+                foreach (var response in responseElements) {
+                    response.switchOff();
+                }
+            }
+        }
+    }
+    void OnTriggerEnter2D (Collider2D coll) {
+        // Ignores touches while on, so responses are not re-triggered.
+        if (activated) {
+            return;
+        }
+        if (coll.gameObject.GetComponent<TabascoThiefPlayerController>() != null) {
+            switchOn();
+        }
+    }
+
+    public virtual void switchOn () {
+        activated = true;
+        foreach (var response in responseElements) {
+            response.switchOn();
+        }
+    }
+}
