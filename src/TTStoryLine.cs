@@ -48,19 +48,8 @@ public class TTSCLColor : TTStoryLine {
 /// <summary>
 /// Fades a slot's portrait to full colour at an alpha, revealing a silhouette.
 /// </summary>
-public class TTSCLFade : TTStoryLine {
-	private int slot;
-	private float alpha;
-	private float time;
-
-	public TTSCLFade(int slot, float alpha, float time) {
-		this.slot = slot;
-		this.alpha = alpha;
-		this.time = time;
-	}
-
-	public override void Play(TTStoryManager manager) {
-		manager.characters[slot].Fade(new Color(1, 1, 1, alpha), time);
+public class TTSCLFade : TTSCLColor {
+	public TTSCLFade(int slot, float alpha, float time) : base(slot, new Color(1, 1, 1, alpha), time) {
 	}
 }
 
