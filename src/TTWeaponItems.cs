@@ -37,9 +37,7 @@ public class TabascoThiefWeaponBase
 	public void IncreaseUses(int amount)
 	{
 		string ammoKey	 = databaseMainKey + "_remaingUses";
-		// Reads 0 when the key was never written, so calling this before weaponAmmo starts from 0,
-		// not defaultUses.
-		int remaining = PlayerPrefs.GetInt(ammoKey);
+		int remaining = weaponAmmo;
 
 		remaining += amount;
 		remaining = Mathf.Min(999, remaining);
