@@ -129,12 +129,11 @@ public class ElementTests : GameTest {
 		button.weaponConsumablePrefab = Engine.MakePrefab(pickup.gameObject);
 		var sprite = button.GetComponent<SpriteRenderer>();
 		var player = Player(Vector3.zero);
-		TTWeaponsClient.shared.IncreaseWeaponAmount(bomb, 2);
 		Engine.Step();
 		Assert.Empty(Object.FindObjectsOfType<TTConsumableElement>());
 		Assert.Same(button.switchOffSprite, sprite.sprite);
 
-		TTWeaponsClient.shared.IncreaseWeaponAmount(bomb, -2);
+		TTWeaponsClient.shared.IncreaseWeaponAmount(bomb, -999);
 		player.transform.position = new Vector3(0, -5);
 		Engine.Step();
 		Assert.Same(button.switchOnSprite, sprite.sprite);
