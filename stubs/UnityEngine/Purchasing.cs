@@ -33,7 +33,7 @@ namespace UnityEngine.Purchasing {
 		}
 	}
 
-	public enum ProductType { Consumable, NonConsumable, Subscription }
+	public enum ProductType { Consumable }
 
 	public class ProductDefinition {
 		public ProductDefinition(string id, string storeSpecificId, ProductType type) { this.id = id; this.storeSpecificId = storeSpecificId; this.type = type; }
@@ -58,11 +58,11 @@ namespace UnityEngine.Purchasing {
 		public Product purchasedProduct { get; }
 	}
 
-	public enum PurchaseProcessingResult { Complete, Pending }
+	public enum PurchaseProcessingResult { Complete }
 
-	public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
+	public enum InitializationFailureReason { PurchasingUnavailable }
 
-	public enum PurchaseFailureReason { PurchasingUnavailable, ExistingPurchasePending, ProductUnavailable, SignatureInvalid, UserCancelled, PaymentDeclined, DuplicateTransaction, Unknown }
+	public enum PurchaseFailureReason { PaymentDeclined }
 
 	public static class UnityPurchasing {
 		/// <summary>Initialises at once, with one product per AddProduct.</summary>

@@ -8,7 +8,7 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-	public enum KeyCode { None, Space, Return, Escape, LeftArrow, RightArrow, UpArrow, DownArrow, A, D, W, S }
+	public enum KeyCode { None }
 
 	public enum SystemLanguage { English, Spanish }
 

@@ -11,7 +11,6 @@ namespace UnityEngine {
 		public static Vector2 zero => new Vector2(0f, 0f);
 		public static Vector2 one => new Vector2(1f, 1f);
 		public static Vector2 up => new Vector2(0f, 1f);
-		public static Vector2 down => new Vector2(0f, -1f);
 		public static Vector2 left => new Vector2(-1f, 0f);
 		public static Vector2 right => new Vector2(1f, 0f);
 
@@ -32,8 +31,6 @@ namespace UnityEngine {
 		public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0f);
 		public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
 
-		public static float Distance(Vector2 a, Vector2 b) => (a - b).magnitude;
-		public static Vector2 Lerp(Vector2 a, Vector2 b, float t) { t = Mathf.Clamp(t, 0f, 1f); return new Vector2(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t); }
 
 		public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1})", x, y);
 	}
@@ -47,7 +44,6 @@ namespace UnityEngine {
 		public static Vector3 zero => new Vector3(0f, 0f, 0f);
 		public static Vector3 one => new Vector3(1f, 1f, 1f);
 		public static Vector3 up => new Vector3(0f, 1f, 0f);
-		public static Vector3 down => new Vector3(0f, -1f, 0f);
 		public static Vector3 left => new Vector3(-1f, 0f, 0f);
 		public static Vector3 right => new Vector3(1f, 0f, 0f);
 		public static Vector3 forward => new Vector3(0f, 0f, 1f);
@@ -183,7 +179,6 @@ namespace UnityEngine {
 		public static Color clear => new Color(0f, 0f, 0f, 0f);
 		public static Color black => new Color(0f, 0f, 0f, 1f);
 		public static Color white => new Color(1f, 1f, 1f, 1f);
-		public static Color red => new Color(1f, 0f, 0f, 1f);
 
 		public static Color Lerp(Color a, Color b, float t) {
 			t = Mathf.Clamp(t, 0f, 1f);
@@ -222,27 +217,15 @@ namespace UnityEngine {
 	}
 
 	public static class Mathf {
-		public const float PI = (float)System.Math.PI;
-		public const float Deg2Rad = PI / 180f;
-		public const float Rad2Deg = 180f / PI;
-
 		public static float Min(float a, float b) => a < b ? a : b;
 		public static int Min(int a, int b) => a < b ? a : b;
 		public static float Max(float a, float b) => a > b ? a : b;
 		public static int Max(int a, int b) => a > b ? a : b;
 		public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
-		public static int Clamp(int value, int min, int max) => value < min ? min : value > max ? max : value;
 		public static float Abs(float f) => System.Math.Abs(f);
-		public static int Abs(int i) => System.Math.Abs(i);
 		public static float Pow(float f, float p) => (float)System.Math.Pow(f, p);
 		/// <summary>1 for zero or positive values, else -1.</summary>
 		public static float Sign(float f) => f >= 0f ? 1f : -1f;
-		/// <summary>Equal within a small tolerance relative to their size.</summary>
-		public static bool Approximately(float a, float b) => Abs(b - a) < Max(1e-6f * Max(Abs(a), Abs(b)), float.Epsilon * 8f);
-		public static float Sqrt(float f) => (float)System.Math.Sqrt(f);
-		public static float Sin(float f) => (float)System.Math.Sin(f);
-		public static float Cos(float f) => (float)System.Math.Cos(f);
-		public static float Atan2(float y, float x) => (float)System.Math.Atan2(y, x);
 	}
 
 	/// <summary>Engine random numbers, backed by one System.Random.</summary>
@@ -256,9 +239,6 @@ namespace UnityEngine {
 
 		/// <summary>From min to max, both ends included.</summary>
 		public static float Range(float min, float max) => min + (max - min) * Unit();
-
-		/// <summary>From 0 to 1, both ends included.</summary>
-		public static float value => Unit();
 
 		static float Unit() => (float)System.Math.Min(1.0, rng.Next(0, int.MaxValue) / (double)(int.MaxValue - 1));
 	}
