@@ -78,13 +78,19 @@ namespace UnityEngine
 		/// <summary>Takes the object's hierarchy out of the live world: no messages, not found, only copied.</summary>
 		public static T MakePrefab<T>(T prefab) where T : Object
 		{
-			var go = prefab as GameObject ?? ((Component)(Object)prefab).gameObject;
-			foreach (var transform in go.GetComponentsInChildren<Transform>()) {
-				transform.gameObject.inWorld = false;
-				objects.Remove(transform.gameObject);
-				components.RemoveAll(component => component.owner == transform.gameObject);
-			}
+			TakeOut(prefab as GameObject ?? ((Component)(Object)prefab).gameObject);
 			return prefab;
+		}
+
+		/// <summary>Inactive children too: GetComponentsInChildren would pass them over.</summary>
+		private static void TakeOut(GameObject go)
+		{
+			go.inWorld = false;
+			objects.Remove(go);
+			components.RemoveAll(component => component.owner == go);
+			foreach (var child in go.transform.children) {
+				TakeOut(child.gameObject);
+			}
 		}
 
 		public static void Step(int frames = 1)
