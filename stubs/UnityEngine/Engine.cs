@@ -305,7 +305,7 @@ namespace UnityEngine
 		internal static GameObject Clone(GameObject source, Dictionary<Object, Object> map)
 		{
 			var copies = new List<(Component, Component)>();
-			var root = CopyObject(source, map, copies);
+			var root = CopyObject(source, null, map, copies);
 			foreach (var (original, copy) in copies) {
 				for (var type = original.GetType(); type != typeof(MonoBehaviour) && type != typeof(Behaviour) && type != typeof(Component); type = type.BaseType) {
 					foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
@@ -321,12 +321,13 @@ namespace UnityEngine
 			return root;
 		}
 
-		private static GameObject CopyObject(GameObject source, Dictionary<Object, Object> map, List<(Component, Component)> copies)
+		private static GameObject CopyObject(GameObject source, Transform parent, Dictionary<Object, Object> map, List<(Component, Component)> copies)
 		{
 			var copy = new GameObject(source.name);
 			copy.SetActive(source.activeSelf);
 			map[source] = copy;
 			map[source.transform] = copy.transform;
+			copy.transform.parent = parent;
 			copy.transform.localPosition = source.transform.localPosition;
 			copy.transform.localRotation = source.transform.localRotation;
 			copy.transform.localScale = source.transform.localScale;
@@ -339,11 +340,7 @@ namespace UnityEngine
 				}
 			}
 			foreach (var child in source.transform.children) {
-				var childCopy = CopyObject(child.gameObject, map, copies);
-				childCopy.transform.parent = copy.transform;
-				childCopy.transform.localPosition = child.localPosition;
-				childCopy.transform.localRotation = child.localRotation;
-				childCopy.transform.localScale = child.localScale;
+				CopyObject(child.gameObject, copy.transform, map, copies);
 			}
 			return copy;
 		}

@@ -116,16 +116,16 @@ namespace UnityEngine
 			var component = (Component)Activator.CreateInstance(type, true);
 			foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public)) {
 				if (field.GetValue(component) != null || field.IsInitOnly) {
-				continue;
+					continue;
+				}
+				var fieldType = field.FieldType;
+				object filled = fieldType == typeof(string) ? string.Empty
+					: fieldType == typeof(Events.UnityEvent) ? new Events.UnityEvent()
+					: fieldType.IsArray ? Array.CreateInstance(fieldType.GetElementType(), 0) : null;
+				if (filled != null) {
+					field.SetValue(component, filled);
+				}
 			}
-			var fieldType = field.FieldType;
-			object filled = fieldType == typeof(string) ? string.Empty
-				: fieldType == typeof(Events.UnityEvent) ? new Events.UnityEvent()
-				: fieldType.IsArray ? Array.CreateInstance(fieldType.GetElementType(), 0) : null;
-			if (filled != null) {
-				field.SetValue(component, filled);
-			}
-		}
 			Attach(component);
 			return component;
 		}
