@@ -81,7 +81,7 @@ public class ALRIVIKAnimation {
 		
 		while (elapsedTime < seconds) {
 			float progress = easeOutCurve(elapsedTime/seconds);
-			objectRotate.transform.rotation = Quaternion.Lerp (initialAngle, finalAngle, progress);
+			objectRotate.transform.rotation = Quaternion.Euler (new Vector3(0, 0, initialAngle.eulerAngles.z + angle*progress));
 			elapsedTime += Time.deltaTime;
 			yield return new WaitForEndOfFrame();
 		}
@@ -108,6 +108,7 @@ public class ALRIVIKAnimation {
 			yield return new WaitForEndOfFrame();
 		}
 
+		initialColor.a = end;
 		spriteRenderer.color = initialColor;
 		animationDelegate.AnimationFinished (tag);
 	}
@@ -126,6 +127,7 @@ public class ALRIVIKAnimation {
 			yield return new WaitForEndOfFrame();
 		}
 
+		initialColor.a = 0;
 		image.color = initialColor;
 	}
 

@@ -20,14 +20,15 @@ public class ALRIVIKProgresiveText : MonoBehaviour {
      }
 
      /// <summary>
-     /// Setting clears the label, then types the new text one character at a time. An empty value
-     /// returns at once, and the delegate is never notified.
+     /// Setting stops any text still being typed, clears the label, then types the new text one
+     /// character at a time. An empty value returns at once, and the delegate is never notified.
      /// </summary>
      public string profresiveText {
           get {
                return textLabel.text;
           }
           set {
+               StopAllCoroutines();
                textLabel.text = string.Empty;
                if (value == string.Empty) {
                     return;

@@ -10,6 +10,7 @@ public class ALRIVIKSceneTransition
 	private float delayTime;
 	private bool fadeOUTComplete;
 	private bool finished;
+	private Texture2D tex = new Texture2D(1,1);
 
 	/// <summary>
 	/// Times given in seconds are stored as counts of UpdateTransition calls at 60 per call-second,
@@ -60,7 +61,6 @@ public class ALRIVIKSceneTransition
 
 		// Draws a full-screen box in the current fade colour with IMGUI, so this must run inside
 		// OnGUI.
-		var tex = new Texture2D(1,1);
 		tex.SetPixel(0, 0, fadeColor);
 		tex.Apply();
 		

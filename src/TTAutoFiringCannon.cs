@@ -21,9 +21,8 @@ public class TTAutoFiringCannon : TTEnemyElement {
     public override void CharacterUpdate() {
         Vector3 targetPoint = (player.transform.position - transform.position).normalized;
         targetPoint.z = 0;
-        // A 0.01 factor keeps almost all of the target direction, so the turn is nearly immediate,
-        // not a slow sweep.
-        transform.right = Vector3.Lerp(targetPoint, transform.right, 0.01f);
+        // A 0.01 factor turns a hundredth of the way to the player each frame, a slow sweep.
+        transform.right = Vector3.Lerp(transform.right, targetPoint, 0.01f);
         var rotation = transform.eulerAngles;
         if (useBorder) {
             // Border mode snaps an out-of-range angle to one edge: below borderAngle goes to

@@ -399,12 +399,12 @@ public class TTCollisionPlayerExplosion : TTCollisionPlayerWeapon
 		Debug.Log(explosion);
 		if(explosion)
 		{
-			// The spawned explosion gets a plain weapon adapter with no overrides, so its contacts
-			// only cause effects that class defines.
+			// The spawned explosion hits as player melee with this adapter's damage.
 			GameObject instance = Object.Instantiate(explosion) as GameObject;
 			TTExplosionBehaviour explosionBehaviour = instance.GetComponent<TTExplosionBehaviour>();
 			explosionBehaviour.transform.position = point;
-			explosionBehaviour.adapter = new TTCollisionPlayerWeapon();
+			explosionBehaviour.adapter = new TTCollisionPlayerPhisical();
+			explosionBehaviour.adapter.collisionDamage = collisionDamage;
 		}
 		Object.Destroy(sender);
 	}

@@ -37,10 +37,10 @@ public class TTLanguageManager {
 	}
 
 	public string lt(string textIdentifier){
-		if (!localizableStrings.ContainsKey(textIdentifier)) {
+		if (!localizableStrings.ContainsKey(textIdentifier.ToLower())) {
 			return textIdentifier;
 		}
-		return localizableStrings[textIdentifier];
+		return localizableStrings[textIdentifier.ToLower()];
 	}
 
 	private string languagePath(string language){

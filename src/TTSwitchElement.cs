@@ -22,12 +22,12 @@ public class TTSwitchElement : TTStopableCharacterBehaviour {
     /// </summary>
     public override void CharacterUpdate () {
         if (switchOffOnTime && activated) {
-            // Responses are told to switch off when 120 frames remain; the switch itself resets
-            // when the count hits zero.
+            // Responses are told to switch off when 120 frames remain, or after the first frame
+            // of a shorter wait; the switch itself resets when the count hits zero.
             if (timeToWaitSecs-- == 0) {
                 timeToWaitSecs = timeToWait * 60;
                 activated = false;
-            } else if (timeToWaitSecs == 120) {
+            } else if (timeToWaitSecs == Mathf.Min(120, timeToWait * 60 - 1)) {
                 foreach (var response in responseElements) {
                     response.switchOff();
                 }

@@ -35,8 +35,8 @@ public class TTSwitchResponseElementRotate : TTSwitchResponseElement {
 		}
         transform.RotateAround(realRotationPoint, Vector3.back, stepIncrement);
 		step += stepIncrement;
-		// When the target is reached the increment is reversed, so the next animation runs the
-		// other way.
+		// When the target is reached the animation stops; switchOn and switchOff set the
+		// direction of the next one.
 		if ((step >= toAngle && stepIncrement > 0) || (step <= toAngle && stepIncrement < 0)) {
 			isAnimating = false;
 			stepIncrement *= -1;
@@ -52,6 +52,7 @@ public class TTSwitchResponseElementRotate : TTSwitchResponseElement {
 		}
 		activated = true;
 		isAnimating = true;
+		stepIncrement = angle /totalSteps;
 		toAngle = angle;
 	}
 
@@ -64,7 +65,8 @@ public class TTSwitchResponseElementRotate : TTSwitchResponseElement {
 		}
 		activated = false;
 		isAnimating = true;
-		// The return target is the starting rotation of the object.
-		toAngle = originalAngle;
+		stepIncrement = -angle /totalSteps;
+		// The return target is no step from the starting rotation of the object.
+		toAngle = 0;
 	}
 }

@@ -22,6 +22,7 @@ public class TTSwitchResponseElementSprite : TTSwitchResponseElement {
 	public override void switchOn () {
 		characterSpriteRenderer.sprite = switchSprite;
 		if (source) {
+			source.clip = switchOnAudio;
 			source.Play();
 		}
 	}
@@ -31,5 +32,9 @@ public class TTSwitchResponseElementSprite : TTSwitchResponseElement {
 	/// </summary>
 	public override void switchOff () {
 		characterSpriteRenderer.sprite = originalSprite;
+		if (source) {
+			source.clip = switchOffAudio;
+			source.Play();
+		}
 	}
 }

@@ -62,7 +62,9 @@ public class TabascoThiefBossEnemyBase : TTEnemyElement {
 
 		Evaluate();
 		// Se busca adaptar o mal adaptar el timepo de pensamiento y elecci√≥n de ataque del enemigo, asi no esta al palo atacando
-		WaitFor(Random.Range(minimumTimeToEvaluate, maximumTimeToEvaluate));
+		if (!isWaiting) {
+			WaitFor(Random.Range(minimumTimeToEvaluate, maximumTimeToEvaluate));
+		}
 	}
 
 	protected virtual void Evaluate(){

@@ -41,6 +41,9 @@ public class TabascoThiefFollowPlayer : MonoBehaviour {
 	public Vector3 displacement = Vector3.zero;
 
 	private void Start(){
+		if (sceneSprite == null) {
+			return;
+		}
 		// Definimos los limites de la escena para ajustar la camara
 		cameraMinY = sceneSprite.bounds.min.y + playerCamera.orthographicSize;
 		cameraMaxY = sceneSprite.bounds.max.y - playerCamera.orthographicSize;

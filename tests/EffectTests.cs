@@ -6,12 +6,13 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class EffectTests : GameTest, ALRIVIKFadeCanvasDelegate, ALRIVIKAnimationDelegate {
+public class EffectTests : GameTest, ALRIVIKFadeCanvasDelegate, ALRIVIKAnimationDelegate, ALRIVIKProgresiveTextDelegate {
 	private readonly List<string> calls = new List<string>();
 
 	void ALRIVIKFadeCanvasDelegate.DidFadeIn () { calls.Add("in " + Time.frameCount); }
 	void ALRIVIKFadeCanvasDelegate.DidFadeOut () { calls.Add("out " + Time.frameCount); }
 	void ALRIVIKAnimationDelegate.AnimationFinished (uint tag) { calls.Add(tag + " " + Time.frameCount); }
+	void ALRIVIKProgresiveTextDelegate.ProgresiveTextDidFinished () { calls.Add("typed"); }
 
 	[Fact]
 	public void TheFadeCanvasWaitsFadesToBlackHoldsFadesBackAndGoes () {
@@ -47,7 +48,7 @@ public class EffectTests : GameTest, ALRIVIKFadeCanvasDelegate, ALRIVIKAnimation
 		var runner = moved.GetComponent<ALRIVIKInstantiater>();
 		var animation = ALRIVIKAnimation.sharedAnimationManager;
 		runner.StartCoroutine(animation.MoveOverSeconds(moved, new Vector3(4, 2), 1, 7, this));
-		runner.StartCoroutine(animation.RotateOverSeconds(turned, 90, 0.5f, 3, this));
+		runner.StartCoroutine(animation.RotateOverSeconds(turned, 270, 0.5f, 3, this));
 		runner.StartCoroutine(animation.FadeOverSeconds(sprite, 0.2f, 0.5f, this));
 		runner.StartCoroutine(animation.FadeImageOverSeconds(image, 0.5f));
 		runner.StartCoroutine(animation.FlickerSprite(flickered, 0.3f));
@@ -64,15 +65,15 @@ public class EffectTests : GameTest, ALRIVIKFadeCanvasDelegate, ALRIVIKAnimation
 		Engine.Step(3);
 		Assert.Equal(0.4f, moved.transform.position.x, 3);
 		Assert.Equal(0.2f, moved.transform.position.y, 3);
-		Assert.Equal(45, turned.transform.eulerAngles.z, 2);
+		Assert.Equal(135, turned.transform.eulerAngles.z, 2);
 		Assert.Equal(0.6f, sprite.color.a, 3);
 		Assert.Equal(0.5f, image.color.a, 3);
 		Engine.Step(15);
 		Assert.Equal("40", counter.GetComponent<Text>().text);
 		Assert.Equal(new[] { "3 30", "0 30" }, calls);
-		Assert.Equal(90, turned.transform.eulerAngles.z, 3);
-		Assert.Equal(0.2f, sprite.color.a, 2);
-		Assert.Equal(0, image.color.a, 2);
+		Assert.Equal(270, turned.transform.eulerAngles.z, 3);
+		Assert.Equal(0.2f, sprite.color.a);
+		Assert.Equal(0, image.color.a);
 		Assert.True(flickered.enabled);
 		Engine.Step(30);
 		Assert.Equal("70", counter.GetComponent<Text>().text);
@@ -81,6 +82,19 @@ public class EffectTests : GameTest, ALRIVIKFadeCanvasDelegate, ALRIVIKAnimation
 		Assert.True(counter.completed);
 		Assert.Equal("7 61", calls[2]);
 		Assert.Equal(new Vector3(4, 2), moved.transform.position);
+	}
+
+	[Fact]
+	public void ANewTextStopsTheTypingOfTheOldOne () {
+		var typed = Make("Typed", Vector3.zero, typeof(Text), typeof(ALRIVIKProgresiveText)).GetComponent<ALRIVIKProgresiveText>();
+		typed.textDelegate = this;
+		Engine.Step();
+		typed.profresiveText = "abcdef";
+		Engine.Step(2);
+		typed.profresiveText = "xy";
+		Engine.Step(30);
+		Assert.Equal("xy", typed.profresiveText);
+		Assert.Equal(new[] { "typed" }, calls);
 	}
 
 	[Fact]

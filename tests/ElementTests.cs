@@ -116,6 +116,22 @@ public class ElementTests : GameTest {
 	}
 
 	[Fact]
+	public void ARotatingResponseSwitchedOffMidwayTurnsBackToItsStart () {
+		var gate = Make("Gate", Vector3.zero, typeof(SpriteRenderer), typeof(TTSwitchResponseElementRotate)).GetComponent<TTSwitchResponseElementRotate>();
+		gate.characterSpriteRenderer.sprite = new Sprite();
+		gate.transform.eulerAngles = new Vector3(0, 0, 30);
+		gate.angle = 90;
+		gate.totalSteps = 10;
+		Engine.Step();
+		gate.switchOn();
+		Engine.Step(5);
+		Assert.Equal(345f, gate.transform.eulerAngles.z, 3);
+		gate.switchOff();
+		Engine.Step(10);
+		Assert.Equal(30f, gate.transform.eulerAngles.z, 3);
+	}
+
+	[Fact]
 	public void TheAmmoSwitchSpawnsPickupsOnlyWhenTheWeaponHasNoAmmo () {
 		var bomb = TTWeaponIdentifier.TTWeaponIdentifierPepperBomb;
 		var button = Trigger<TTSwitchElementWithAmmo>("AmmoSwitch", Vector3.zero, typeof(SpriteRenderer));

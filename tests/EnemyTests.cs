@@ -56,7 +56,8 @@ public class EnemyTests : GameTest {
 			cannon.minDistance = 3;
 			cannon.projectile = Engine.MakePrefab(Shot("Ball", 6));
 		});
-		Engine.Step(21);
+		// A hundredth of the way a frame, it reaches its 60 degree limit in about 132 frames.
+		Engine.Step(140);
 		Assert.Equal(60, cannon.transform.eulerAngles.z, 3);
 		Assert.Null(Object.FindObjectOfType<TTProjectileWeapon>());
 		Player().transform.position = new Vector3(0, 2);

@@ -103,6 +103,7 @@ public class StoryTests : GameTest, TTStoryManagerDelegate {
 	[Fact]
 	public void LabelsShowTheirKeysTextInTheSystemsLanguage () {
 		Assert.Equal("Level completed", Label("level_completed").text);
+		Assert.Equal("Level completed", Label("Level_Completed").text);
 		Assert.Equal("no_such_key", Label("no_such_key").text);
 		var english = TTLanguageManager.sharedManager;
 		var culture = CultureInfo.CurrentUICulture;

@@ -211,6 +211,12 @@ namespace UnityEngine
 			return coroutine;
 		}
 
+		/// <summary>Ends the owner's routines; none takes another step, even later in this frame.</summary>
+		internal static void StopCoroutines(MonoBehaviour owner)
+		{
+			coroutines.RemoveAll(coroutine => coroutine.owner == owner);
+		}
+
 		internal static void Invoke(MonoBehaviour owner, string methodName, float time)
 		{
 			invokes.Add(new Coroutine { owner = owner, invokedMethod = methodName, resumeTime = Time.time + time });
@@ -230,7 +236,9 @@ namespace UnityEngine
 		private static void Resume(List<Coroutine> list)
 		{
 			foreach (var coroutine in list.ToArray()) {
-				if (coroutine.owner.destroyed || !coroutine.owner.gameObject.activeInHierarchy) {
+				if (!list.Contains(coroutine)) {
+					continue;
+				} else if (coroutine.owner.destroyed || !coroutine.owner.gameObject.activeInHierarchy) {
 					list.Remove(coroutine);
 				} else if (frameCount >= coroutine.resumeFrame && Time.time >= coroutine.resumeTime - 0.0001f) {
 					if (coroutine.invokedMethod != null) {

@@ -209,6 +209,8 @@ namespace UnityEngine
 			return StartCoroutine((IEnumerator)Engine.Send(this, methodName));
 		}
 
+		public void StopAllCoroutines() { Engine.StopCoroutines(this); }
+
 		public void Invoke(string methodName, float time) { Engine.Invoke(this, methodName, time); }
 
 		public static void print(object message) { Debug.Log(message); }
