@@ -4,8 +4,6 @@ using UnityEngine.Events;
 
 using UnityEngine.Purchasing;
 
-#region Wave constructor
-
 public class TTIAPClient : UnityEngine.Object, IStoreListener {
 
 	// CHILLIES PRODUCT KEYS
@@ -121,5 +119,3 @@ public class TTIAPClient : UnityEngine.Object, IStoreListener {
 		return PurchaseProcessingResult.Complete;
 	}
 }
-
-#endregion

@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Xml;
 
-#region Wave constructor
-
 public class TTLanguageManager {
 
 	public static TTLanguageManager sharedManager = new TTLanguageManager();
@@ -53,5 +51,3 @@ public class TTLanguageManager {
 		}
 	}
 }
-
-#endregion

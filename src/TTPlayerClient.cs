@@ -1,7 +1,5 @@
 using UnityEngine;
 
-#region Settings constructor
-
 public class TTPlayerClient {
 	// Contructor del singleton
 	public static TTPlayerClient shared = new TTPlayerClient();
@@ -106,5 +104,3 @@ public class TTPlayerClient {
 		}
 	}
 }
-
-#endregion

@@ -1,7 +1,5 @@
 using UnityEngine;
 
-#region Wave constructor
-
 public class TTWeaponsClient {
 	// SINGLETON BEHAVIOUR
 	public static TTWeaponsClient shared = new TTWeaponsClient();
@@ -53,5 +51,3 @@ public class TTWeaponsClient {
 		return weapons[identifier.GetHashCode()];
 	}
 }
-
-#endregion

@@ -12,8 +12,6 @@ public struct TTLevelResult {
 	public static TTLevelResult nullResult { get { return new TTLevelResult(-1, -1); } }
 }
 
-#region Settings constructor
-
 public class TTLevelsClient {
 	
 	// Contructor del singleton
@@ -49,5 +47,3 @@ public class TTLevelsClient {
 		}
 	}
 }
-
-#endregion
