@@ -12,7 +12,7 @@ public class TTBreakableElement : MonoBehaviour {
     /// so debris deals no damage.
     /// </summary>
     public virtual void DestroyItemWithAnimation() {
-        GameObject newInstance = (GameObject)Instantiate(prefabAfterDestroying);
+        GameObject newInstance = Instantiate(prefabAfterDestroying);
         var explosion = newInstance.GetComponent<TTExplosionBehaviour>();
         if (explosion) {
             explosion.enableCollision = false;

@@ -189,7 +189,7 @@ public class TTCollisionEnemyPhisical : TTCollisionAdapter
 		
 		if(explosionPrefab != null)
 		{
-			GameObject explosion = Object.Instantiate(explosionPrefab) as GameObject;
+			GameObject explosion = Object.Instantiate(explosionPrefab);
 			explosion.transform.position = intersection;
 		}
 		
@@ -340,7 +340,7 @@ public class TTCollisionPlayerPhisical : TTCollisionAdapter
 		
 		if(explosionPrefab != null)
 		{
-			GameObject explosion = Object.Instantiate(explosionPrefab) as GameObject;
+			GameObject explosion = Object.Instantiate(explosionPrefab);
 			explosion.transform.position = intersection;
 		}
 		
@@ -358,7 +358,7 @@ public class TTCollisionPlayerPhisical : TTCollisionAdapter
 		
 		if(explosionPrefab != null)
 		{
-			GameObject explosion = Object.Instantiate(explosionPrefab) as GameObject;
+			GameObject explosion = Object.Instantiate(explosionPrefab);
 			explosion.transform.position = intersection;
 		}
 		
@@ -371,7 +371,7 @@ public class TTCollisionPlayerPhisical : TTCollisionAdapter
 
 		if(explosionPrefab != null)
 		{
-			GameObject explosion = Object.Instantiate(explosionPrefab) as GameObject;
+			GameObject explosion = Object.Instantiate(explosionPrefab);
 			explosion.transform.position = intersection;
 		}
 
@@ -400,7 +400,7 @@ public class TTCollisionPlayerExplosion : TTCollisionPlayerWeapon
 		if(explosion)
 		{
 			// The spawned explosion hits as player melee with this adapter's damage.
-			GameObject instance = Object.Instantiate(explosion) as GameObject;
+			GameObject instance = Object.Instantiate(explosion);
 			TTExplosionBehaviour explosionBehaviour = instance.GetComponent<TTExplosionBehaviour>();
 			explosionBehaviour.transform.position = point;
 			explosionBehaviour.adapter = new TTCollisionPlayerPhisical();

@@ -25,7 +25,7 @@ public class TTConsumableElement : TTStopableCharacterBehaviour {
     void OnTriggerEnter2D (Collider2D coll) {
         if (coll.gameObject.GetComponent<TabascoThiefPlayerController>() != null) {
             if (consumableEffect) {
-                GameObject explosion = (GameObject)Instantiate(consumableEffect);
+                GameObject explosion = Instantiate(consumableEffect);
                 explosion.transform.position = transform.position;
             }
             switch (type) {

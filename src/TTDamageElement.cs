@@ -21,7 +21,7 @@ public class TTDamageElement : TTStopableCharacterBehaviour {
             audioSource.Play();
             // The explosion spawns where the two colliders' bounds meet.
             var boundsIntersectPoint = characterCollider.bounds.IntersectPoint(player.characterCollider.bounds);
-            GameObject explosion = (GameObject)Instantiate(TTResourcesManager.shared.explosion[TTExplosion.Little]);
+            GameObject explosion = Instantiate(TTResourcesManager.shared.explosion[TTExplosion.Little]);
             explosion.transform.position = boundsIntersectPoint;
             // Damage is applied after PlayerFelt and the sound, and only when a level manager
             // exists.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.Events;
 
 /// <summary>
 /// Owns the level's end state: once victory or defeat is set, pause, resume, update and both end
@@ -155,8 +154,6 @@ public class TTLevelManager : MonoBehaviour {
 	/// e.g. 100 to 85. The respawn shortens the freeze to half a second.
 	/// </summary>
 	public void PlayerFelt() {
-		UnityAction player_hide = returnPlayer;
-
 		this.player.characterCollider.enabled = false;
 		this.player.characterRigidBody.simulated = false;
 		this.player.StopCharacterForSeconds (1000000000);
@@ -166,7 +163,7 @@ public class TTLevelManager : MonoBehaviour {
 
 		this.playerLife = this.playerLife - 15;
 
-		player_hide.Invoke ();
+		returnPlayer ();
 	}
 
 	/// <summary>

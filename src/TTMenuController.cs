@@ -11,7 +11,7 @@ public class TTMenuController : MonoBehaviour {
 		// The promotion appears only if it has never been dismissed and only before a fixed
 		// cutoff.
 		if(!PlayerPrefs.HasKey(promotionTag) && DateTime.Now < DateTime.Parse("01/30/2018", CultureInfo.InvariantCulture) ){
-			promotionInstance = Instantiate (promotionPrehab) as GameObject;
+			promotionInstance = Instantiate (promotionPrehab);
 		}
 	}
 

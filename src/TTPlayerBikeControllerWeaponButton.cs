@@ -11,7 +11,7 @@ public class TTPlayerBikeControllerWeaponButton : TabascoThiefPlayerControllerBu
 		TTCollisionPlayerProjectile collision = new TTCollisionPlayerProjectile();
 		// The collision adapter and projectile point at each other, so both must be wired before
 		// use.
-		var projectile = collision.projectile = Instantiate(this.projectilePrefab) as TTProjectileWeapon;
+		var projectile = collision.projectile = Instantiate(this.projectilePrefab);
 		// The explosion copies this damage on the next lines, so change it here first.
 		projectile.damageAmount = 1000000.0f;
 		projectile.transform.SetParent(this.player.transform);

@@ -97,7 +97,7 @@ public class TabascoThiefWeaponChillySword : TabascoThiefWeaponBase
 	{
 		player.StopCharacterForSeconds(0.2f);
 		player.characterAnimator.SetTrigger("chilli_sword");
-		GameObject weaponObject = Object.Instantiate(prefabWeaponObject) as GameObject;
+		GameObject weaponObject = Object.Instantiate(prefabWeaponObject);
 		weaponObject.transform.position = player.transform.position;
 		// Parenting to the player makes the swing follow the player.
 		weaponObject.transform.parent	= player.transform;
@@ -137,7 +137,7 @@ public class TabascoThiefWeaponCurryPistol : TabascoThiefWeaponBase
 	{
 		player.StopCharacterForSeconds(0.5f);
 		player.characterAnimator.SetTrigger("curry_pistol");
-		GameObject weaponObject = Object.Instantiate(prefabWeaponObject) as GameObject;
+		GameObject weaponObject = Object.Instantiate(prefabWeaponObject);
 		TTProjectileWeapon projectile = weaponObject.GetComponent<TTProjectileWeapon>();
 		TTCollisionPlayerProjectile playerCollision = new TTCollisionPlayerProjectile();
 		playerCollision.projectile = projectile;
@@ -173,7 +173,7 @@ public class TabascoThiefWeaponPepperBomb : TabascoThiefWeaponBase
 	{
 		player.StopCharacterForSeconds(0.5f);
 		player.characterAnimator.SetTrigger("pepper_bomb");
-		GameObject weaponObject = Object.Instantiate(prefabWeaponObject) as GameObject;
+		GameObject weaponObject = Object.Instantiate(prefabWeaponObject);
 		TTBombWeapon bomb = weaponObject.GetComponent<TTBombWeapon>();
 		TTCollisionPlayerExplosive playerCollision = new TTCollisionPlayerExplosive();
 		playerCollision.bomb = bomb;
@@ -212,7 +212,7 @@ public class TabascoThiefWeaponTabascoCannon : TabascoThiefWeaponBase
 	{
 		player.StopCharacterForSeconds(1.0f);
 		player.characterAnimator.SetTrigger("tabasco_cannon");
-		GameObject cannonObject = Object.Instantiate(bulletPrefab) as GameObject;
+		GameObject cannonObject = Object.Instantiate(bulletPrefab);
 		cannonObject.transform.position = player.transform.position;
 		cannonObject.transform.parent = player.transform;
 
