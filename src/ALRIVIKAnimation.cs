@@ -136,7 +136,7 @@ public class ALRIVIKAnimation {
 	/// gives 0.5 and 0.75 gives 0.9.
 	/// </summary>
 	private float easeOutCurve(float time){
-		float timeTimeTime = time*time;
-		return (timeTimeTime)/(2*(timeTimeTime - time) + 1);
+		float timeSquared = time*time;
+		return (timeSquared)/(2*(timeSquared - time) + 1);
 	}
 }

@@ -66,15 +66,15 @@ public class TTBossMariachi : TabascoThiefBossEnemyBase
 		public void ChangePosition ()
 		{
 				float distance = 0f;
-				Vector3 nP = Vector3.zero;
+				Vector3 farthestPosition = Vector3.zero;
 				foreach (Transform t in this.positions) {
-						float natural = Vector3.Distance (t.position, this.player.transform.position);
-						if (natural > distance) {
-								distance = natural;
-								nP = t.position;
+						float distanceToPlayer = Vector3.Distance (t.position, this.player.transform.position);
+						if (distanceToPlayer > distance) {
+								distance = distanceToPlayer;
+								farthestPosition = t.position;
 						}
 				}
-				this.transform.position = nP;
+				this.transform.position = farthestPosition;
 				// Undoes the trigger and constraint changes made while being knocked back.
 				this.characterCollider.isTrigger = false;
 				this.characterRigidBody.constraints = RigidbodyConstraints2D.FreezeAll;

@@ -33,10 +33,10 @@ public class TTCollisionAdapter
 			return;
 		}
 
-		TTEnemyElement targetAcidCharacter = target.GetComponent<TTEnemyElement>();
+		TTEnemyElement targetEnemy = target.GetComponent<TTEnemyElement>();
 
 		// A false return lets the same target fall through to the next kind's check.
-		if(targetAcidCharacter != null && IntersectionWithEnemy(sender, targetAcidCharacter, point))
+		if(targetEnemy != null && IntersectionWithEnemy(sender, targetEnemy, point))
 		{
 			return;
 		}
@@ -76,7 +76,7 @@ public class TTCollisionAdapter
 
 		// The fallback runs only when no component matched at all; a matched kind whose handler
 		// returned false gets no effect.
-		if (targetAcidCharacter == null
+		if (targetEnemy == null
 			&& targetPlayer == null
 			&& targetBreakableItem == null
 			&& targetSwitcheableItem == null

@@ -7,7 +7,7 @@ public class TTEnemyCactus : TTEnemyElement {
     public TTProjectileWeapon projectilePrefab;
     public float minDistance = 5;
     public float timeToWait = 60;
-    private const float xOffset = 1.0f;
+    private const float yOffset = 1.0f;
     private TabascoThiefPlayerController player;
 
     void Awake () {
@@ -24,7 +24,7 @@ public class TTEnemyCactus : TTEnemyElement {
         if ((timeToWait-- <= 0) &&
             Vector3.Distance(transform.position, player.transform.position) <= minDistance) {
             // Only fires when the player is within one unit vertically, roughly the same lane.
-            if (Mathf.Abs(player.transform.position.y - transform.position.y) <= xOffset) {
+            if (Mathf.Abs(player.transform.position.y - transform.position.y) <= yOffset) {
                 // Faces the player before firing; the shot direction follows the flip.
                 characterSpriteRenderer.flipX = (transform.position.x < player.transform.position.x);
                 Vector3 direction = characterSpriteRenderer.flipX ? Vector2.right : Vector2.left;

@@ -28,10 +28,10 @@ public class TTPopupDelegate : MonoBehaviour {
 	{
 
 		var popup = Instantiate (armoryPopup);
-		var pp = Instantiate (pausePopup);
+		var pauseMessage = Instantiate (pausePopup);
 
 		// The pause message becomes a child of the armory canvas, so they appear together as one
 		// popup.
-		pp.transform.SetParent (popup.transform);
+		pauseMessage.transform.SetParent (popup.transform);
 	}
 }

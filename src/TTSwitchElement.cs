@@ -10,11 +10,11 @@ public class TTSwitchElement : TTStopableCharacterBehaviour {
 
     protected bool activated;
 
-    private float timeToWaitSecs;
+    private float timeToWaitFrames;
 
     void Awake () {
         // timeToWait is in seconds and converted to frames at 60 per second.
-        timeToWaitSecs = timeToWait * 60;
+        timeToWaitFrames = timeToWait * 60;
     }
 
     /// <summary>
@@ -24,10 +24,10 @@ public class TTSwitchElement : TTStopableCharacterBehaviour {
         if (switchOffOnTime && activated) {
             // Responses are told to switch off when 120 frames remain, or after the first frame
             // of a shorter wait; the switch itself resets when the count hits zero.
-            if (timeToWaitSecs-- == 0) {
-                timeToWaitSecs = timeToWait * 60;
+            if (timeToWaitFrames-- == 0) {
+                timeToWaitFrames = timeToWait * 60;
                 activated = false;
-            } else if (timeToWaitSecs == Mathf.Min(120, timeToWait * 60 - 1)) {
+            } else if (timeToWaitFrames == Mathf.Min(120, timeToWait * 60 - 1)) {
                 foreach (var response in responseElements) {
                     response.switchOff();
                 }

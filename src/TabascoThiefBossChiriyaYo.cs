@@ -148,11 +148,11 @@ public class TabascoThiefBossChiriyaYo : TabascoThiefBossEnemyBase {
 		Vector3 sc = sword.transform.localScale;
 		sc.x *= player.characterSpriteRenderer.flipX ? 1 : -1;
 		sword.transform.localScale = sc;
-		TTPhysicalHitBehaviour phb = sword.GetComponentInChildren<TTPhysicalHitBehaviour>();
+		TTPhysicalHitBehaviour hit = sword.GetComponentInChildren<TTPhysicalHitBehaviour>();
 		TTCollisionEnemyPhisical collisionAdapter = new TTCollisionEnemyPhisical();
 		collisionAdapter.collisionDamage = 2 * atkPoints;
 		collisionAdapter.explosionPrefab = TTResourcesManager.shared.explosion[TTExplosion.Little];
-		phb.adapter = collisionAdapter;
+		hit.adapter = collisionAdapter;
 	}
 
 	private void ThrowBomb(){
