@@ -33,11 +33,10 @@ public class TTResourcesManager {
             {TTWeaponIdentifier.TTWeaponIdentifierTabascoCanon, Resources.Load<GameObject>("Prefabs/Weapons/TabascoCannonBullet")}
         };
 
-        // Explosion paths are written out in full; explosionBaseUrl is not used here.
         explosion = new Dictionary<TTExplosion, GameObject>() {
-            { TTExplosion.Little, Resources.Load <GameObject> ("Prefabs/Explosions/LittleExplosion") },
-            { TTExplosion.Big, Resources.Load <GameObject> ("Prefabs/Explosions/BigExplosion") },
-            { TTExplosion.Heavy, Resources.Load <GameObject> ("Prefabs/Explosions/HeavyExplosion") }
+            { TTExplosion.Little, Resources.Load <GameObject> (explosionBaseUrl + "LittleExplosion") },
+            { TTExplosion.Big, Resources.Load <GameObject> (explosionBaseUrl + "BigExplosion") },
+            { TTExplosion.Heavy, Resources.Load <GameObject> (explosionBaseUrl + "HeavyExplosion") }
         };
 
         // Resources.Load returns null for a path that is not found, so a missing file leaves a
